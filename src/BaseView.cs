@@ -1,0 +1,52 @@
+/*
+ * Base for UI screens: OnEnter shows the view and runs OnBulid only on its first call, so setup
+ * done there happens once; OnExit hides the view without destroying it.
+ */
+using UnityEngine;
+
+public delegate void Callback();
+
+
+
+public class BaseView : MonoBehaviour
+{
+
+    private bool IsBuild = false;
+
+    public virtual void OnBulid()
+    {
+
+    }
+    public virtual void OnEnter(Callback call = null)
+    {
+        if (!IsBuild)
+        {
+            IsBuild = true;
+            OnBulid();
+        }
+        this.gameObject.SetActive(true);
+    }
+
+    public virtual void OnExit()
+    {
+        this.gameObject.SetActive(false);
+    }
+
+    public virtual void OnPause()
+    {
+    }
+
+    public virtual void OnResume()
+    {
+    }
+
+    public virtual void OnReInit()
+    {
+
+    }
+
+    public void DestroySelf()
+    {
+        Destroy(this.gameObject);
+    }
+}
