@@ -4,8 +4,6 @@
  */
 using UnityEngine;
 
-public delegate void Callback();
-
 
 
 public class BaseView : MonoBehaviour

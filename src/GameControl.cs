@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Hotfix;
-using Google;
-using Common.Manager;
 /// <summary>
 /// 游戏控制类
 /// </summary>

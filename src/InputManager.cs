@@ -66,10 +66,6 @@ public class InputManager : MonoBehaviour
         {
             On_ButtonLeft();
         }
-        if (Input.GetKeyUp(KeyCode.A))
-        {
-            On_ButtonLeft();
-        }
 
 
 
