@@ -211,6 +211,7 @@ public class UI_Setup : BaseView
             VibrateButton.transform.DOLocalMove(new Vector3(ButtonPosition, 0, 0), 0.2f);
             GameData.IsOpenVibrate = 1;
         }
+        ConfigLoad.WriteGameData();
     }
 
     void SwitchLanguge0()

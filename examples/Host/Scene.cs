@@ -21,7 +21,7 @@ public static class Scene
         camera.AddComponent<Camera>();
         Walls(camera.transform);
         Box(Make("Dead", camera.transform, 0, -6.5f, "Dead"), 20, 1, true);
-        GameObject high = Make("HighBasket", camera.transform, 0, 3.5f, "HighBasket");
+        GameObject high = Make("HighBasket", camera.transform, 0, 2.5f, "HighBasket");
         Box(high, 20, 1, true);
         high.AddComponent<ObStacle_HighBasket>().Effect = Make("Effect", high.transform, 0, 0);
 
