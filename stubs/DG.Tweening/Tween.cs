@@ -132,34 +132,28 @@ namespace DG.Tweening
             apply(ease == Ease.Linear ? f : 1 - (1 - f) * (1 - f));
         }
 
-        internal static Tweener Of(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
+        /// <summary>
+        /// A tween of a value from get() to end (or to get() plus end when relative), which lerp
+        /// puts in between.
+        /// </summary>
+        internal static Tweener Of<T>(object target, Func<T> get, Action<T> set, T end, float duration, Func<T, T, T> add, Func<T, T, float, T> lerp)
         {
             return new Tweener(target, duration, tween =>
             {
-                Vector3 from = get();
-                Vector3 to = tween.relative ? from + end : end;
-                return f => set(Vector3.LerpUnclamped(from, to, f));
+                T from = get();
+                T to = tween.relative ? add(from, end) : end;
+                return f => set(lerp(from, to, f));
             });
+        }
+
+        internal static Tweener Of(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
+        {
+            return Of(target, get, set, end, duration, (a, b) => a + b, Vector3.LerpUnclamped);
         }
 
         internal static Tweener Of(object target, Func<float> get, Action<float> set, float end, float duration)
         {
-            return new Tweener(target, duration, tween =>
-            {
-                float from = get();
-                float to = tween.relative ? from + end : end;
-                return f => set(from + (to - from) * f);
-            });
-        }
-
-        internal static Tweener Of(Func<Color> get, Action<Color> set, Color end, float duration)
-        {
-            return new Tweener(null, duration, tween =>
-            {
-                Color from = get();
-                Color to = tween.relative ? from + end : end;
-                return f => set(Color.LerpUnclamped(from, to, f));
-            });
+            return Of(target, get, set, end, duration, (a, b) => a + b, (a, b, f) => a + (b - a) * f);
         }
 
         /// <summary>
@@ -319,7 +313,7 @@ namespace DG.Tweening
 
         public static Tweener To(Func<Color> getter, Action<Color> setter, Color endValue, float duration)
         {
-            return Tweener.Of(getter, setter, endValue, duration);
+            return Tweener.Of(null, getter, setter, endValue, duration, (a, b) => a + b, Color.LerpUnclamped);
         }
 
         internal static void Add(Tween t)

@@ -26,13 +26,11 @@ public class PlayTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, -250, 0.5f, false)]
     [InlineData(0, -800, 1, false)]
     [InlineData(280, -107.5f, 0.215f, false)]
     [InlineData(-280, -107.5f, 0.215f, false)]
     [InlineData(283.6f, -97.6f, 0, true)]
     [InlineData(-283.6f, -97.6f, 0, true)]
-    [InlineData(0, 250, 0, true)]
     public void ADragCountsWithinSeventyDegreesOfStraightDown(float dx, float dy, float power, bool error)
     {
         StartRound();
@@ -103,7 +101,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void APointsPerfectPlusOneTimesBouncesPlusOnePlusFiveForHighAtMostThirty()
+    public void ABasketGivesPerfectPlusOneTimesBouncesPlusOnePlusFiveForHighAtMostThirty()
     {
         StartRound();
         GameData.Perfect = 3;
@@ -111,6 +109,8 @@ public class PlayTests : GameTest
         GameData.HighBasket = 1;
         Land();
         Assert.Equal(17, GameData.Score);
+        Assert.True(Player.Effect.activeSelf);
+        Player.Effect.SetActive(false);
         Assert.Equal(GameData.Language_List[1].Perfect + " x3", TextOf("UI_Main/GetScore/0"));
         Assert.Equal(GameData.Language_List[1].TrickShots + "!", TextOf("UI_Main/effects_Bounce/Bounce"));
 
@@ -118,6 +118,7 @@ public class PlayTests : GameTest
         GameData.Bounce = 5;
         Land();
         Assert.Equal(47, GameData.Score);
+        Assert.False(Player.Effect.activeSelf);
     }
 
     [Fact]

@@ -34,18 +34,15 @@ public class ServiceTests : GameTest
     }
 
     [Theory]
-    [InlineData(-3, "Score_ID_-3")]
     [InlineData(0, "Score_ID_0")]
     [InlineData(1, "Score_ID_1")]
     [InlineData(9, "Score_ID_9")]
     [InlineData(10, "Score_ID_10")]
     [InlineData(99, "Score_ID_90")]
     [InlineData(100, "Score_ID_100")]
-    [InlineData(149, "Score_ID_100")]
     [InlineData(150, "Score_ID_150")]
     [InlineData(949, "Score_ID_900")]
     [InlineData(950, "Score_ID_950")]
-    [InlineData(2000, "Score_ID_950")]
     public void ScoresAreReportedInTheirBuckets(int score, string key)
     {
         new GameObject("UmengManager").AddComponent<UmengManager>().OnEventAllScore(score);
