@@ -61,10 +61,14 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// Builds the scene of examples/Host and runs its start sequence to the title screen.
+    /// Builds the scene of examples/Host and runs its start sequence to the title screen, with the
+    /// saved data as a new run of the program has it.
     /// </summary>
     protected void StartGame()
     {
+        GameData.HighScore = 0;
+        GameData.IsOpenMusic = GameData.IsOpenVibrate = GameData.IsNewPlayer = 1;
+        GameData.Language = 0;
         Engine.Reset();
         Scene.Build();
         Commands.Wait(3);
