@@ -27,9 +27,10 @@ namespace UnityEngine
             int steps = (int)Math.Ceiling(deltaTime / MaxStep);
             foreach (Rigidbody2D body in Engine.bodies.ToArray())
             {
+                Collider2D own = body.GetComponent<Collider2D>();
                 for (int i = 0; i < steps && body.Moves(); i++)
                 {
-                    Step(body, deltaTime / steps);
+                    Step(body, own, deltaTime / steps);
                 }
                 if (!body.Moves())
                 {
@@ -38,14 +39,13 @@ namespace UnityEngine
             }
         }
 
-        static void Step(Rigidbody2D body, float dt)
+        static void Step(Rigidbody2D body, Collider2D own, float dt)
         {
             Transform t = body.transform;
             body.velocity = body.velocity + gravity * (body.gravityScale * dt);
             t.position = t.position + (Vector3)(body.velocity * dt);
             t.rotation = t.rotation * Quaternion.Euler(0, 0, body.angularVelocity * dt);
 
-            Collider2D own = body.GetComponent<Collider2D>();
             if (own == null)
             {
                 return;
