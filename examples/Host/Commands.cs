@@ -24,7 +24,6 @@ public static class Commands
             numbers = float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out n[i - 1]);
         }
         float seconds;
-        KeyCode key;
         string command = words.Length > 0 ? words[0] : "";
         if (command == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
@@ -42,9 +41,9 @@ public static class Commands
                 Console.WriteLine(error);
             }
         }
-        else if (command == "key" && words.Length == 2 && Enum.TryParse(words[1], out key))
+        else if (command == "key" && words.Length == 2 && Enum.IsDefined(typeof(KeyCode), words[1]))
         {
-            Key(key);
+            Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
         }
         else if (command == "focus" && words.Length == 2 && (words[1] == "on" || words[1] == "off"))
         {
