@@ -1,5 +1,5 @@
-using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class StartTests : GameTest
@@ -22,6 +22,7 @@ public class StartTests : GameTest
         Assert.False(Shown("UI_Main"));
         Assert.Equal(1, GameData.Language);
         Assert.Equal(GameData.Language_List[1].DRAGIT + "!", TextOf("UI_Start/effects_drag_UI/DRAGIT"));
+        Assert.Equal("logo_cn", Screen("UI_Start").transform.Find("Logo/Image").GetComponent<Image>().sprite.name);
         Assert.Equal(1, GameData.IsNewPlayer);
         Assert.DoesNotContain("callToShowAd", Output);
     }
