@@ -105,9 +105,7 @@ public static class Commands
     /// </summary>
     public static string Click(string path)
     {
-        int slash = path.IndexOf('/');
-        Transform screen = UI_Manager._Ins.transform.Find((slash < 0 ? path : path.Substring(0, slash)) + "(Clone)");
-        Transform target = screen != null && slash >= 0 ? screen.Find(path.Substring(slash + 1)) : screen;
+        Transform target = Find(path);
         if (target == null)
         {
             return "no such object: " + path;
@@ -118,6 +116,16 @@ public static class Commands
         }
         Engine.Frame();
         return null;
+    }
+
+    /// <summary>
+    /// The object of a screen at path, as Click takes it, or null.
+    /// </summary>
+    public static Transform Find(string path)
+    {
+        int slash = path.IndexOf('/');
+        Transform screen = UI_Manager._Ins.transform.Find((slash < 0 ? path : path.Substring(0, slash)) + "(Clone)");
+        return screen != null && slash >= 0 ? screen.Find(path.Substring(slash + 1)) : screen;
     }
 
     public static void Key(KeyCode key)

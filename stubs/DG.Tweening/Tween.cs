@@ -185,6 +185,9 @@ namespace DG.Tweening
             public bool begun;
         }
 
+        /// <summary>
+        /// The tweens in the sequence by the time they start.
+        /// </summary>
         readonly List<Part> parts = new List<Part>();
         float appendAt;
         float lastStart;
@@ -216,7 +219,8 @@ namespace DG.Tweening
         public Sequence Insert(float atPosition, Tween t)
         {
             DOTween.Remove(t);
-            parts.Add(new Part { tween = t, start = atPosition });
+            int at = parts.FindLastIndex(p => p.start <= atPosition) + 1;
+            parts.Insert(at, new Part { tween = t, start = atPosition });
             duration = Math.Max(duration, atPosition + t.Duration());
             return this;
         }
@@ -235,14 +239,9 @@ namespace DG.Tweening
         internal override void Goto(float t)
         {
             float now = Fraction(t) * duration;
-            List<Part> order = new List<Part>(parts);
-            order.Sort((a, b) => a.start.CompareTo(b.start));
-            if (now < position)
+            for (int i = 0; i < parts.Count; i++)
             {
-                order.Reverse();
-            }
-            foreach (Part part in order)
-            {
+                Part part = parts[now < position ? parts.Count - 1 - i : i];
                 float length = part.tween.Duration();
                 float before = Mathf.Clamp(position - part.start, 0, length);
                 float after = Mathf.Clamp(now - part.start, 0, length);

@@ -135,20 +135,17 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Screen(string name)
     {
-        return UI_Manager._Ins.transform.Find(name + "(Clone)").gameObject;
+        return Commands.Find(name).gameObject;
     }
 
     protected static string TextOf(string path)
     {
-        int slash = path.IndexOf('/');
-        return Screen(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1)).GetComponent<Text>().text;
+        return Commands.Find(path).GetComponent<Text>().text;
     }
 
     protected static bool Shown(string path)
     {
-        int slash = path.IndexOf('/');
-        GameObject screen = Screen(slash < 0 ? path : path.Substring(0, slash));
-        return (slash < 0 ? screen.transform : screen.transform.Find(path.Substring(slash + 1))).gameObject.activeInHierarchy;
+        return Commands.Find(path).gameObject.activeInHierarchy;
     }
 
     protected static Player Player { get { return global::Player._Ins; } }
