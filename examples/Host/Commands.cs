@@ -17,19 +17,13 @@ public static class Commands
     public static void Run(string line)
     {
         string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-        float[] n = new float[4];
-        bool numbers = words.Length == 5;
-        for (int i = 1; numbers && i < 5; i++)
+        if (RunWaitOrKey(words))
         {
-            numbers = float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out n[i - 1]);
+            return;
         }
-        float seconds;
+        float[] n = Numbers(words);
         string command = words.Length > 0 ? words[0] : "";
-        if (command == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-        {
-            Wait(seconds);
-        }
-        else if ((command == "drag" || command == "touch") && numbers)
+        if ((command == "drag" || command == "touch") && n != null && n.Length == 4)
         {
             Drag(new Vector2(n[0], n[1]), new Vector2(n[2], n[3]), command == "touch");
         }
@@ -40,10 +34,6 @@ public static class Commands
             {
                 Console.WriteLine(error);
             }
-        }
-        else if (command == "key" && words.Length == 2 && Enum.IsDefined(typeof(KeyCode), words[1]))
-        {
-            Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
         }
         else if (command == "focus" && words.Length == 2 && (words[1] == "on" || words[1] == "off"))
         {
@@ -62,6 +52,46 @@ public static class Commands
         {
             Console.WriteLine("unknown command: " + line + " (" + Help + ")");
         }
+    }
+
+    /// <summary>
+    /// Runs wait or key, which every scene of the host takes, from a command line's words; false,
+    /// and nothing done, for any other command or a bad value.
+    /// </summary>
+    public static bool RunWaitOrKey(string[] words)
+    {
+        float[] n = Numbers(words);
+        if (words.Length != 2)
+        {
+            return false;
+        }
+        if (words[0] == "wait" && n != null)
+        {
+            Wait(n[0]);
+            return true;
+        }
+        if (words[0] == "key" && Enum.IsDefined(typeof(KeyCode), words[1]))
+        {
+            Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The numbers that follow the command word, or null if one of them is not a number.
+    /// </summary>
+    public static float[] Numbers(string[] words)
+    {
+        float[] numbers = new float[Math.Max(words.Length - 1, 0)];
+        for (int i = 0; i < numbers.Length; i++)
+        {
+            if (!float.TryParse(words[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]))
+            {
+                return null;
+            }
+        }
+        return numbers;
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
-using System.Collections.Generic;
+using System;
 using CommonWorkFlow;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class PartsTests : GameTest
@@ -9,102 +8,81 @@ public class PartsTests : GameTest
     [Fact]
     public void TheEventHubAddsInOrderSkipsDuplicatesReplacesAndRemoves()
     {
-        CommonFlowEventMonitor hub = new GameObject("Hub").AddComponent<CommonFlowEventMonitor>();
-        List<string> heard = new List<string>();
-        ListenerDel<CEventObj> first = (key, e) => heard.Add("first " + key + " " + e.PlayerID);
-        ListenerDel<CEventObj> second = (key, e) => heard.Add("second " + key + " " + e.PlayerID);
-        hub.AddDBEventListener("Score", first);
+        Parts.Build();
+        CommonFlowEventMonitor hub = Parts.Hub;
+        ListenerDel<CEventObj> second = (key, e) => Console.WriteLine("second " + key + " " + e.PlayerID);
+        Parts.Run("listen Score");
         hub.AddDBEventListener("Score", second);
-        hub.AddDBEventListener("Score", first);
-        hub.DispatchDBEvent("Score", new CEventObj { PlayerID = 1 });
+        Parts.Run("listen Score");
+        Parts.Run("send Score 1");
         hub.InvokeDBEvent("Score", new CEventObj { PlayerID = 2 });
-        hub.DispatchDBEvent("Other", new CEventObj());
-        Assert.Equal(new[] { "first Score 1", "second Score 1", "first Score 2", "second Score 2" }, heard);
+        Parts.Run("send Other 3");
+        Assert.Equal("[hub] Score 1\nsecond Score 1\n[hub] Score 2\nsecond Score 2\n", Output);
 
-        hub.RemoveDBEventListener("Score", first);
+        Parts.Run("unlisten Score");
         Assert.True(hub.HasDBEventListent("Score"));
         hub.RemoveDBEventListener("Score", second);
         Assert.False(hub.HasDBEventListent("Score"));
 
-        heard.Clear();
-        hub.AddDBEventListener("Score", first);
-        hub.AddDBEventListener("Score", second);
+        Parts.Run("listen Score");
         hub.AddDBKeyEventListener("Score", second);
-        hub.DispatchDBEvent("Score", new CEventObj { PlayerID = 3 });
-        Assert.Equal(new[] { "second Score 3" }, heard);
+        ClearOutput();
+        Parts.Run("send Score 4");
+        Assert.Equal("second Score 4\n", Output);
     }
 
     [Fact]
     public void TheKeyboardDrivesHeldReleasedOkMoveAndBack()
     {
-        new GameObject("Input").AddComponent<InputManager>();
-        Engine.Frame();
-        InputManager input = InputManager._ins;
-        List<string> heard = new List<string>();
-        input._ButtonLeftDown = () => heard.Add("A held");
-        input._ButtonLeft = () => heard.Add("A");
-        input._ButtonRight = () => heard.Add("S");
-        input._Button_Move = id => heard.Add("move " + id);
-        input._BUtton_Back = () => heard.Add("back");
-        Commands.Key(KeyCode.A);
-        Commands.Key(KeyCode.S);
-        Commands.Key(KeyCode.Z);
-        Commands.Key(KeyCode.X);
-        Commands.Key(KeyCode.Alpha1);
-        Assert.Equal(new[] { "A held", "A", "S", "move 2", "move 3", "back" }, heard);
+        Parts.Build();
+        foreach (string key in new[] { "A", "S", "Z", "X", "Alpha1" })
+        {
+            Parts.Run("key " + key);
+        }
+        Assert.Equal("[input] A held\n[input] A released\n[input] S held\n[input] S released\n[input] move 2\n[input] move 3\n[input] back\n", Output);
 
-        heard.Clear();
-        input._Button_OK = () => heard.Add("OK");
-        input._BUtton_QCBack = () => heard.Add("QC back");
-        Commands.Key(KeyCode.Q);
-        Commands.Key(KeyCode.A);
-        Commands.Key(KeyCode.Alpha1);
-        Assert.Equal(new[] { "OK", "A held", "QC back" }, heard);
+        ClearOutput();
+        Parts.Keyboard._Button_OK = () => Console.WriteLine("OK");
+        Parts.Keyboard._BUtton_QCBack = () => Console.WriteLine("QC back");
+        foreach (string key in new[] { "Q", "A", "Alpha1" })
+        {
+            Parts.Run("key " + key);
+        }
+        Assert.Equal("OK\n[input] A held\nQC back\n", Output);
     }
 
     [Fact]
     public void ASliderButtonSlidesToTheOtherEndAndFadesWhilePressed()
     {
-        GameObject go = new GameObject("Switch");
-        go.AddComponent<RectTransform>().sizeDelta = new Vector2(100, 40);
-        SliderButton slider = go.AddComponent<SliderButton>();
-        slider.BgImg = new GameObject("Bg").AddComponent<Image>();
-        slider.handleImg = new GameObject("HandleImage").AddComponent<Image>();
-        slider.handleParent = new GameObject("Track").AddComponent<RectTransform>();
-        slider.handleParent.sizeDelta = new Vector2(20, 40);
-        slider.handle = new GameObject("Handle").AddComponent<RectTransform>();
-        slider.BgPressedSprite = new Sprite("bg_on");
-        slider.handlePressedSprite = new Sprite("handle_on");
-        slider.lucency = true;
-        int changes = 0;
-        slider.OnChange.AddListener(() => changes++);
-        Engine.Frame();
+        Parts.Build();
+        SliderButton slider = Parts.Switch;
 
-        Engine.Click(go);
+        Parts.Run("click Switch");
         Commands.Wait(0.5f);
         Assert.Equal(1, slider.value);
         Assert.Equal(120, slider.handle.anchoredPosition.x);
         Assert.Same(slider.BgPressedSprite, slider.BgImg.sprite);
         Assert.Same(slider.handlePressedSprite, slider.handleImg.sprite);
-        Assert.Equal(1, changes);
+        Assert.Equal("[switch] 1\n", Output);
 
-        slider.OnPointerDown(null);
+        Parts.Run("press Switch");
         Assert.Equal(0.9f, slider.BgImg.color.a);
         Assert.Equal(0.95f, slider.handleImg.color.a);
-        slider.OnPointerUp(null);
+        Parts.Run("release Switch");
         Assert.Equal(1, slider.BgImg.color.a);
         Assert.Equal(1, slider.handleImg.color.a);
     }
 
+    /// <summary>
+    /// Parts.Build runs the first frame, which starts the tweens and moves them by one frame.
+    /// </summary>
     [Fact]
     public void BasicsTweensBothCubesThereAndBack()
     {
-        Basics basics = new GameObject("Basics").AddComponent<Basics>();
-        basics.cubeA = new GameObject("CubeA").transform;
-        basics.cubeB = new GameObject("CubeB").transform;
-        basics.cubeB.position = new Vector3(1, 1, 0);
+        Parts.Build();
+        Basics basics = Parts.Basics;
 
-        Commands.Wait(1);
+        Commands.Wait(1 - Time.deltaTime);
         Assert.Equal(new Vector3(-2, 2, 0), basics.cubeA.position);
         Assert.Equal(new Vector3(-1, 3, 0), basics.cubeB.position);
         Commands.Wait(1);
@@ -115,27 +93,26 @@ public class PartsTests : GameTest
     [Fact]
     public void SequencesMovesTurnsAndScalesItsTargetAndPlaysBack()
     {
-        Sequences sequences = new GameObject("Sequences").AddComponent<Sequences>();
-        sequences.target = new GameObject("Target").transform;
+        Parts.Build();
+        Transform target = Parts.Sequences.target;
 
+        Commands.Wait(1 - Time.deltaTime);
+        Assert.Equal(new Vector3(3, 2, 0), target.position);
+        Assert.Equal(135, target.rotation.eulerAngles.y, 2);
         Commands.Wait(1);
-        Assert.Equal(new Vector3(3, 2, 0), sequences.target.position);
-        Assert.Equal(135, sequences.target.rotation.eulerAngles.y, 2);
-        Commands.Wait(1);
-        Assert.Equal(new Vector3(4, 2, 0), sequences.target.position);
-        Assert.Equal(0.2f, sequences.target.localScale.y, 3);
+        Assert.Equal(new Vector3(4, 2, 0), target.position);
+        Assert.Equal(0.2f, target.localScale.y, 3);
         Commands.Wait(6.1f);
-        Assert.Equal(Vector3.zero, sequences.target.position);
-        Assert.Equal(Vector3.one, sequences.target.localScale);
+        Assert.Equal(Vector3.zero, target.position);
+        Assert.Equal(Vector3.one, target.localScale);
     }
 
     [Fact]
     public void ExampleDrawsTheSpectrumItIsSent()
     {
-        GameObject go = new GameObject("Example");
-        go.AddComponent<Example>();
+        Parts.Build();
 
-        go.SendMessage("onSpectrum", new[] { 0.5f, 2f });
+        Parts.Run("spectrum 0.5 2");
         Assert.Equal("[line] (0.00, 0.00, 0.00) - (0.00, 0.50, 0.00)\n[line] (1.00, 0.00, 0.00) - (1.00, 2.00, 0.00)\n", Output);
     }
 
