@@ -60,11 +60,11 @@ public static class Commands
     /// </summary>
     public static bool RunWaitOrKey(string[] words)
     {
-        float[] n = Numbers(words);
         if (words.Length != 2)
         {
             return false;
         }
+        float[] n = Numbers(words);
         if (words[0] == "wait" && n != null)
         {
             Wait(n[0]);

@@ -28,7 +28,7 @@ public static class Parts
     /// <summary>
     /// The hub's keys that the commands have named, in the order of their first use.
     /// </summary>
-    static List<string> keys = new List<string>();
+    static readonly List<string> keys = new List<string>();
 
     public static void Build()
     {
@@ -50,7 +50,7 @@ public static class Parts
 
         Switch = SliderSwitch();
         Hub = new GameObject("Hub").AddComponent<CommonFlowEventMonitor>();
-        keys = new List<string>();
+        keys.Clear();
         Engine.Frame();
     }
 
