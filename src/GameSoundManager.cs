@@ -43,6 +43,7 @@ public class GameSoundManager : MonoBehaviour
         }
         BGMPlayer = this.transform.Find("BGM").GetComponent<AudioSource>();
         BGMPlayer.Stop();
+        GameBGM = this.transform.Find("GameBGM").GetComponent<AudioSource>();
 
     }
 	

@@ -37,6 +37,7 @@ public static class Scene
             Make("Source" + i, sources.transform, 0, 0).AddComponent<AudioSource>();
         }
         Make("BGM", sound.transform, 0, 0).AddComponent<AudioSource>();
+        Make("GameBGM", sound.transform, 0, 0).AddComponent<AudioSource>();
         Make("GameSDKMsgManager", null, 0, 0).AddComponent<GameSDKMsgManager>();
         Make("UmengManager", null, 0, 0).AddComponent<UmengManager>();
         Make("GameTouch", null, 0, 0).AddComponent<GameTouch>();
