@@ -41,8 +41,8 @@ public class AimLine : MonoBehaviour {
             float x_Sum = xVelocity + transform.localPosition.x;
 
             //真实坐标位置
-            float x_Axis_Right = Axis_x - transform.localPosition.x;
-            float x_Axis_Left = -Axis_x - transform.localPosition.x;
+            float x_Axis_Right = Axis_x;
+            float x_Axis_Left = -Axis_x;
             if (x_Sum > x_Axis_Right)
             {
                 xVelocity = 2 * (x_Axis_Right - transform.localPosition.x) - xVelocity;

@@ -23,6 +23,13 @@ public class PlayTests : GameTest
         Hold(540, 1200, 470, 900);
         Assert.True(Player.nAimLine.gameObject.activeSelf);
         Assert.False(Player.ErrorTouch.activeSelf);
+
+        Hold(540, 1200, 840, 900);
+        Transform line = Player.nAimLine.transform;
+        foreach (Transform dot in line)
+        {
+            Assert.InRange(line.localPosition.x + dot.localPosition.x, -2.6f, 2.6f);
+        }
     }
 
     [Theory]
