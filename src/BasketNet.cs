@@ -284,7 +284,7 @@ public class BasketNet : MonoBehaviour {
         {
             GameSoundManager._Ins.PlaySound("ev_fireball_release_2");
         }
-        if (Number > 2)
+        else if (Number > 2)
         {
             GameSoundManager._Ins.PlaySound("ev_fireball_release_1");
         }
