@@ -1,7 +1,7 @@
 /*
  * Flashes a hit effect on a side wall where a ball strikes it, cycling through a pool of child
  * Animation objects that Start hides. Each hit places the next effect at the ball's height, plays
- * it, and half a second later hides the one played most recently.
+ * it, and half a second later hides it; the hides come in the order of the hits.
  */
 using UnityEngine;
 
@@ -48,7 +48,6 @@ public class Wall : MonoBehaviour
             Effect[EffectID].gameObject.SetActive(true);
             Effect[EffectID].transform.localPosition = V3;
             Effect[EffectID].Play("effects_collide");
-            HideID = EffectID;
             EffectID += 1;
             if (EffectID == Effect.Length)
             {
@@ -61,5 +60,6 @@ public class Wall : MonoBehaviour
     void HideEffect()
     {
         Effect[HideID].gameObject.SetActive(false);
+        HideID = (HideID + 1) % Effect.Length;
     }
 }
