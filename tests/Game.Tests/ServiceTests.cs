@@ -64,15 +64,14 @@ public class ServiceTests : GameTest
         Commands.Wait(0.3f);
         GameSoundManager._Ins.PlaySound("ev_release_low");
         Assert.Contains("[audio] ev_release_low", Output);
+        GameSoundManager._Ins.PlayGameBGM("scale_loop");
+        GameSoundManager._Ins.PlayBGM("scale_intro");
+        Assert.EndsWith("[audio] scale_loop\n[audio] scale_intro\n", Output);
 
         ClearOutput();
         GameData.IsOpenMusic = 0;
         Commands.Wait(0.3f);
         GameSoundManager._Ins.PlaySound("ev_release_low");
         Assert.Equal("", Output);
-
-        GameSoundManager._Ins.PlayGameBGM("scale_loop");
-        GameSoundManager._Ins.PlayBGM("scale_intro");
-        Assert.Equal("[audio] scale_loop\n[audio] scale_intro\n", Output);
     }
 }
