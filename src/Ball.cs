@@ -41,13 +41,12 @@ public class Ball : MonoBehaviour {
     {
         My_Rigid2D.simulated = false;
         My_Rigid2D.Sleep();
-        int Numm = GameData.Perfect;
-        if (Numm > 2)
+        if (GameData.Perfect > 2)
         {
             
             SwitchEffect(2);
         }
-        else if (Numm > 1)
+        else if (GameData.Perfect > 1)
         {
             SwitchEffect(1);
         }

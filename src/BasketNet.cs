@@ -67,10 +67,10 @@ public class BasketNet : MonoBehaviour {
     /// </summary>
     void AddHandle()
     {
-        GameTouch._InputStartEvent = new GameTouch.nInputDelegate(StartTouch);
-        GameTouch._InputMoveEvent = new GameTouch.nInputDelegate(moveKuang);
-        GameTouch._InputEndEvent = new GameTouch.nInputDelegate(DumpBall);
-        GameTouch._InputMoveErrorEvent = new GameTouch.nInputDelegate(ResetNet);
+        GameTouch._InputStartEvent = StartTouch;
+        GameTouch._InputMoveEvent = moveKuang;
+        GameTouch._InputEndEvent = DumpBall;
+        GameTouch._InputMoveErrorEvent = ResetNet;
     }
     /// <summary>
     /// 移除事件委托
@@ -123,20 +123,18 @@ public class BasketNet : MonoBehaviour {
     {
         //移动圆圈
         //计算投射力度
-        Quaternion tmpRotation = Quaternion.AngleAxis(-GameData.TocuhAngle, Vector3.forward);
-        transform.localRotation = tmpRotation;
+        transform.localRotation = Quaternion.AngleAxis(-GameData.TocuhAngle, Vector3.forward);
         //移动网子
-        float Power = GameData.TouchPower;
         Vector3 nVec3 = StartVec3;
-        nVec3.y = nVec3.y - 0.55f * Power * NetPowerNum;
+        nVec3.y = nVec3.y - 0.55f * GameData.TouchPower * NetPowerNum;
         nNet.transform.localPosition = nVec3;
 
         Vector3 nVec32 = BallStartVec3;
-        nVec32.y = nVec32.y - 0.9f * Power * NetPowerNum;
+        nVec32.y = nVec32.y - 0.9f * GameData.TouchPower * NetPowerNum;
         nBallRoom.transform.localPosition = nVec32;
 
         Vector3 nVec33 = StartScale;
-        nVec33.y = nVec33.y + 1.1f * Power * NetPowerNum;
+        nVec33.y = nVec33.y + 1.1f * GameData.TouchPower * NetPowerNum;
         nNet.transform.localScale = nVec33;
 
         Vector3 nRotaVec = transform.rotation.eulerAngles;
@@ -145,7 +143,7 @@ public class BasketNet : MonoBehaviour {
         float f2 = Mathf.Cos(Mathf.PI * nRotaVec.z / 180);
 
         ShootVec3 = nForce * GameData.TouchPower * new Vector3(f1, f2, 0);
-        if (Power > minPower)
+        if (GameData.TouchPower > minPower)
         {
             Player._Ins.ShowAimLine(true);
             Player._Ins.DrawLine(ShootVec3, nBall.My_Rigid2D.gravityScale);
@@ -168,7 +166,7 @@ public class BasketNet : MonoBehaviour {
 
         if (GameData.TouchPower <= minPower)
         {
-            Tween TW = transform.DOLocalRotate(Vector3.zero, 0.25f);
+            transform.DOLocalRotate(Vector3.zero, 0.25f);
            
             Player._Ins.ErrorTouch.SetActive(false);
         }
@@ -263,39 +261,36 @@ public class BasketNet : MonoBehaviour {
     /// </summary>
     void PlayInBasketSound()
     {
-        int Number = GameData.Perfect;
-        if (Number == 0)
+        if (GameData.Perfect == 0)
         {
             GameSoundManager._Ins.PlaySound("ev_score_simple");
         }
         else
         {
-            GameSoundManager._Ins.PlaySound("ev_score_perfect_" + Number);
+            GameSoundManager._Ins.PlaySound("ev_score_perfect_" + GameData.Perfect);
         }
     }
     void PlayShootBallSound()
     {
-        int Number = GameData.Perfect;
-        if (Number > 4)
+        if (GameData.Perfect > 4)
         {
             GameSoundManager._Ins.PlaySound("ev_fireball_release_3");
         }
-        else if (Number > 3)
+        else if (GameData.Perfect > 3)
         {
             GameSoundManager._Ins.PlaySound("ev_fireball_release_2");
         }
-        else if (Number > 2)
+        else if (GameData.Perfect > 2)
         {
             GameSoundManager._Ins.PlaySound("ev_fireball_release_1");
         }
         else
         {
-            float Num = GameData.TouchPower;
-            if (Num > 0.8f)
+            if (GameData.TouchPower > 0.8f)
             {
                 GameSoundManager._Ins.PlaySound("ev_release_high");
             }
-            else if (Num > 0.5f)
+            else if (GameData.TouchPower > 0.5f)
             {
                 GameSoundManager._Ins.PlaySound("ev_release_mid");
             }

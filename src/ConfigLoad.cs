@@ -40,7 +40,7 @@ public class ConfigLoad : MonoBehaviour
     /// </summary>
     static void InitBasic()
     {
-        JsonArray JA = (JsonArray)DataManagerDeserializeArray("config/BasicConfig");
+        JsonArray JA = DataManagerDeserializeArray("config/BasicConfig");
         foreach (var temp in JA)
         {
             JsonObject JO = temp as JsonObject;
@@ -71,7 +71,7 @@ public class ConfigLoad : MonoBehaviour
     /// </summary>
     static void InitSpecialItem()
     {
-        JsonObject JO = (JsonObject)DataManagerDeserializeObject("config/Special_Items");
+        JsonObject JO = DataManagerDeserializeObject("config/Special_Items");
         List<SpecialItem> SpecialItem_List = new List<SpecialItem>();
         for (int i = 1; JO.ContainsKey("Type" + i); i++)
         {
@@ -105,7 +105,7 @@ public class ConfigLoad : MonoBehaviour
                 }
             }
             SpecialItem_List.Add(ST);
-        };
+        }
         GameData.SpecialItem_List = SpecialItem_List;
     }
     /// <summary>
@@ -113,7 +113,7 @@ public class ConfigLoad : MonoBehaviour
     /// </summary>
     static void InitLanguge()
     {
-        JsonArray JA = (JsonArray)DataManagerDeserializeArray("config/Languge");
+        JsonArray JA = DataManagerDeserializeArray("config/Languge");
         List<LanguageType> Languages_List = new List<LanguageType>();
         foreach (var o in JA)
         {

@@ -49,8 +49,7 @@ public class GameSDKMsgManager : MonoBehaviour
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        T ret_value = jo.Call<T>(Funcname, args);
-        return ret_value;
+        return jo.Call<T>(Funcname, args);
     }
 
     /// <summary>

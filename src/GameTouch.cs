@@ -187,7 +187,7 @@ public class GameTouch : MonoBehaviour
         }
         else {
             Player._Ins.ErrorTouch.SetActive(false);
-        };
+        }
 
         On_InputMoveEvent();
     }

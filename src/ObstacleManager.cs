@@ -160,7 +160,7 @@ public class ObstacleManager : MonoBehaviour {
                 Obstacle_List[2].localPosition = BasketBall;
                 Obstacle_List[2].localScale = new Vector3(0.5f, 1, 0);
                 Obstacle_List[2].gameObject.SetActive(true);
-                Tween tween = Obstacle_List[2].transform.DOLocalMoveX(0f, 2f).SetLoops(-1, LoopType.Yoyo);
+                Obstacle_List[2].transform.DOLocalMoveX(0f, 2f).SetLoops(-1, LoopType.Yoyo);
                 break;
             case 17:
                 if (BasketBall.x > 0)
@@ -175,7 +175,7 @@ public class ObstacleManager : MonoBehaviour {
                 Obstacle_List[1].localPosition = BasketBall;
                 Obstacle_List[1].localScale = new Vector3(0.5f, 0.5f, 0);
                 Obstacle_List[1].gameObject.SetActive(true);
-                Tween tween1 = Obstacle_List[1].transform.DOLocalMoveY(BasketBall.y + 1f, 2f).SetLoops(-1, LoopType.Yoyo);
+                Obstacle_List[1].transform.DOLocalMoveY(BasketBall.y + 1f, 2f).SetLoops(-1, LoopType.Yoyo);
                 break;
             default:
                 break;

@@ -10,7 +10,7 @@ public class Player : MonoBehaviour {
     public List<GameObject> StartTip = new List<GameObject>();
 
     //捡起篮子
-    public UnityEngine.Vector3 StartVec3 = new Vector3();
+    public Vector3 StartVec3 = new Vector3();
     //篮子每场出现位置
     public List<Vector3> BasketVec3 = new List<Vector3>();
 
@@ -92,7 +92,7 @@ public class Player : MonoBehaviour {
                 Vector3 NowCarVec3 = GameCamera.transform.localPosition;
                 NowCarVec3.y += Mathf.Pow(nBall.My_Rigid2D.velocity.y, 2) / (24f * nBall.My_Rigid2D.gravityScale);
                 float Time = nBall.My_Rigid2D.velocity.y / (nBall.My_Rigid2D.gravityScale * 6);
-                Tween tween = GameCamera.transform.DOLocalMove(NowCarVec3, Time);
+                GameCamera.transform.DOLocalMove(NowCarVec3, Time);
 
             }
         }
@@ -102,7 +102,7 @@ public class Player : MonoBehaviour {
             if (nBall.transform.localPosition.y < Box_y)
             {
                 CameraState = MoveCameraState.Down;
-                Tween tween = GameCamera.transform.DOLocalMove(NowCamereVec3, 0.8f);
+                GameCamera.transform.DOLocalMove(NowCamereVec3, 0.8f);
                 IsCameraFollow = false;
             }
         }
@@ -209,7 +209,7 @@ public class Player : MonoBehaviour {
         NextBasket = WaitBasket;
         NextBasket.gameObject.SetActive(true);
         NextBasket.InitGame();
-        Tween _tween = NextBasket.transform.DOScale(Vector3.one * 0.48f, 0.5f);
+        NextBasket.transform.DOScale(Vector3.one * 0.48f, 0.5f);
         WaitBasket = _basket;
         Tween _tween1 = WaitBasket.transform.DOScale(Vector3.zero, 0.5f);
         _tween1.onComplete = () =>
@@ -431,15 +431,13 @@ public class Player : MonoBehaviour {
 
     }
 
-    Vector3 NewPosition(SpecialItem nList)
+    Vector3 NewPosition(SpecialItem now)
     {
         Vector3 Pos = Vector3.zero;
 
-        SpecialItem now = nList;
         float x = 0;
         float All = 0;
         float num = 0;
-        float FPoint = 0;
         if (now.ID != 6)
         {
             for (int i = 0; i < now.Point_X_List.Count; i++)
@@ -647,7 +645,7 @@ public class Player : MonoBehaviour {
         nMoveLine.transform.localPosition = NowMoveLine_Vec3;
         NextBasket.transform.localPosition = PointB_Vec3;
         
-        Tween tween = NextBasket.transform.DOLocalMoveX(PointB, 3.0f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+        NextBasket.transform.DOLocalMoveX(PointB, 3.0f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
         nMoveLine.Transverse_MoveLine(-1.5f, 1.5f);
         nMoveLine.gameObject.SetActive(true);
     }
@@ -664,7 +662,7 @@ public class Player : MonoBehaviour {
         NextBasket.transform.localPosition = PointD_Vec3;
 
         
-        Tween tween = NextBasket.transform.DOLocalMoveY(PointD, 3.0f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+        NextBasket.transform.DOLocalMoveY(PointD, 3.0f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
         nMoveLine.Longitudinal_MoveLine(-1.5f, 1.5f);
         nMoveLine.gameObject.SetActive(true);
     }

@@ -59,7 +59,7 @@ public class UI_Main : BaseView {
 
         // 分數 Text 選取
         GetTextParent = transform.Find("GetScore");
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < GetTextArray.Length; i++) {
             GetTextArray[i] = GetTextParent.Find(i.ToString()).GetComponent<Text>();
 
             Color color = GetTextArray[i].GetComponent<Text>().color;

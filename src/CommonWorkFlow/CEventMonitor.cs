@@ -54,14 +54,14 @@ namespace CommonWorkFlow
                 // key.
                 foreach (ListenerDel<T> del in _listeners[type].GetInvocationList())
                 {
-                    if (listener == del as ListenerDel<T>)
+                    if (listener == del)
                     {
                         return;
                     }
                 }
 
                 // Combine appends, so listeners run in registration order.
-                _listeners[type] = (ListenerDel<T>)ListenerDel<T>.Combine(_listeners[type], listener); ;//将参数绑定到_listeners[type]中
+                _listeners[type] = (ListenerDel<T>)ListenerDel<T>.Combine(_listeners[type], listener);//将参数绑定到_listeners[type]中
                 return;
             }
             _listeners.Add(type, listener);//将参数添加到字典中_listeners
@@ -91,7 +91,7 @@ namespace CommonWorkFlow
             // leaves the chain unchanged.
             foreach (ListenerDel<T> del in dels)
             {
-                if (listener == del as ListenerDel<T>)
+                if (listener == del)
                 {
                     _listeners[type] = (ListenerDel<T>)ListenerDel<T>.Remove(_listeners[type], listener);
                     break;
