@@ -30,39 +30,39 @@ public class AimLine : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	}
-    public void DarwLine(Vector2 velocity , float Gravity)
+    public void DrawLine(Vector2 velocity , float Gravity)
     {
         for (int i = 0; i < AimLineList.Count; i++)
         {
             float t = DisTime * i;
             //X 位置
-            float xVelocity = velocity.x * t;
+            float x_Offset = velocity.x * t;
 
-            float x_Sum = xVelocity + transform.localPosition.x;
+            float x_Sum = x_Offset + transform.localPosition.x;
 
             //真实坐标位置
             float x_Axis_Right = Axis_x;
             float x_Axis_Left = -Axis_x;
             if (x_Sum > x_Axis_Right)
             {
-                xVelocity = 2 * (x_Axis_Right - transform.localPosition.x) - xVelocity;
+                x_Offset = 2 * (x_Axis_Right - transform.localPosition.x) - x_Offset;
             }
             else if (x_Sum < x_Axis_Left)
             {
-                xVelocity = (x_Axis_Left - transform.localPosition.x) * 2 - xVelocity;
+                x_Offset = (x_Axis_Left - transform.localPosition.x) * 2 - x_Offset;
             }
             //Y 位置
-            float yVelocity = 0;
+            float y_Offset = 0;
 
             if ((x_Sum > x_Axis_Right) || (x_Sum < x_Axis_Left))
             {
-                yVelocity = velocity.y * t - DefiniteNumber * Gravity * t * t;
+                y_Offset = velocity.y * t - DefiniteNumber * Gravity * t * t;
             }
             else
             {
-                yVelocity = velocity.y * t - DefiniteNumber * Gravity * t * t;
+                y_Offset = velocity.y * t - DefiniteNumber * Gravity * t * t;
             }
-            AimLineList[i].transform.localPosition = new Vector3(xVelocity, yVelocity, 0);
+            AimLineList[i].transform.localPosition = new Vector3(x_Offset, y_Offset, 0);
         }
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Base for UI screens: OnEnter shows the view and runs OnBulid only on its first call, so setup
+ * Base for UI screens: OnEnter shows the view and runs OnBuild only on its first call, so setup
  * done there happens once; OnExit hides the view without destroying it.
  */
 using UnityEngine;
@@ -11,7 +11,7 @@ public class BaseView : MonoBehaviour
 
     private bool IsBuild = false;
 
-    public virtual void OnBulid()
+    public virtual void OnBuild()
     {
 
     }
@@ -20,7 +20,7 @@ public class BaseView : MonoBehaviour
         if (!IsBuild)
         {
             IsBuild = true;
-            OnBulid();
+            OnBuild();
         }
         this.gameObject.SetActive(true);
     }

@@ -9,7 +9,7 @@ public class BasketNet : MonoBehaviour {
     /// 最小力量才投射
     /// </summary>
     public float minPower = 0.5f;
-    bool IsFristShoot;
+    bool IsFirstShoot;
     /// <summary>
     /// 投射络
     /// </summary>
@@ -84,7 +84,7 @@ public class BasketNet : MonoBehaviour {
     }
     public void InitGame()
     {
-        IsFristShoot = true;
+        IsFirstShoot = true;
         StartVec3 = nNet.transform.localPosition;
         StartScale = nNet.transform.localScale;
         m_ObjAni.enabled = false;
@@ -123,26 +123,26 @@ public class BasketNet : MonoBehaviour {
     {
         //移动圆圈
         //计算投射力度
-        transform.localRotation = Quaternion.AngleAxis(-GameData.TocuhAngle, Vector3.forward);
+        transform.localRotation = Quaternion.AngleAxis(-GameData.TouchAngle, Vector3.forward);
         //移动网子
-        Vector3 nVec3 = StartVec3;
-        nVec3.y = nVec3.y - 0.55f * GameData.TouchPower * NetPowerNum;
-        nNet.transform.localPosition = nVec3;
+        Vector3 NetVec3 = StartVec3;
+        NetVec3.y = NetVec3.y - 0.55f * GameData.TouchPower * NetPowerNum;
+        nNet.transform.localPosition = NetVec3;
 
-        Vector3 nVec32 = BallStartVec3;
-        nVec32.y = nVec32.y - 0.9f * GameData.TouchPower * NetPowerNum;
-        nBallRoom.transform.localPosition = nVec32;
+        Vector3 BallRoomVec3 = BallStartVec3;
+        BallRoomVec3.y = BallRoomVec3.y - 0.9f * GameData.TouchPower * NetPowerNum;
+        nBallRoom.transform.localPosition = BallRoomVec3;
 
-        Vector3 nVec33 = StartScale;
-        nVec33.y = nVec33.y + 1.1f * GameData.TouchPower * NetPowerNum;
-        nNet.transform.localScale = nVec33;
+        Vector3 NetScale = StartScale;
+        NetScale.y = NetScale.y + 1.1f * GameData.TouchPower * NetPowerNum;
+        nNet.transform.localScale = NetScale;
 
         Vector3 nRotaVec = transform.rotation.eulerAngles;
 
-        float f1 = -Mathf.Sin(Mathf.PI * nRotaVec.z / 180);
-        float f2 = Mathf.Cos(Mathf.PI * nRotaVec.z / 180);
+        float Dir_x = -Mathf.Sin(Mathf.PI * nRotaVec.z / 180);
+        float Dir_y = Mathf.Cos(Mathf.PI * nRotaVec.z / 180);
 
-        ShootVec3 = nForce * GameData.TouchPower * new Vector3(f1, f2, 0);
+        ShootVec3 = nForce * GameData.TouchPower * new Vector3(Dir_x, Dir_y, 0);
         if (GameData.TouchPower > minPower)
         {
             Player._Ins.ShowAimLine(true);
@@ -173,14 +173,14 @@ public class BasketNet : MonoBehaviour {
         else
         {
             GameData.Bounce = 0;
-            if (IsFristShoot)
+            if (IsFirstShoot)
             {
                 GameData.Perfect++;
                 if (GameData.Perfect > 10)
                 {
                     GameData.Perfect = 0;
                 }
-                IsFristShoot = false;
+                IsFirstShoot = false;
             }
 
             FasheAni.gameObject.SetActive(true);
@@ -193,7 +193,7 @@ public class BasketNet : MonoBehaviour {
             Player._Ins.StartMoveCamera(true);
             PlayShootBallSound();
             GameData.TouchPower = 0;
-            GameData.TocuhAngle = 0;
+            GameData.TouchAngle = 0;
             Invoke("ResetGame", 0.05f);
         }
     }

@@ -7,7 +7,7 @@ public class ConfigLoad : MonoBehaviour
     /// <summary>
     /// 渠道名字前缀（一般不用改）
     /// </summary>
-    static string StrCoin = "Google_DunkShot_";
+    static string ChannelPrefix = "Google_DunkShot_";
     public static ConfigLoad _Ins;
     void Awake()
     {
@@ -177,12 +177,12 @@ public class ConfigLoad : MonoBehaviour
     /// </summary>
     public static void WriteGameData()
     {
-        PlayerPrefs.SetInt(StrCoin + "HighScore", GameData.HighScore);
-        PlayerPrefs.SetInt(StrCoin + "IsOpenMusic", GameData.IsOpenMusic);
-        PlayerPrefs.SetInt(StrCoin + "IsOpenVibrate", GameData.IsOpenVibrate);
-        PlayerPrefs.SetInt(StrCoin + "Language", GameData.Language);
-        PlayerPrefs.SetInt(StrCoin + "ArtStyle", GameData.GameArtStyle);
-        PlayerPrefs.SetInt(StrCoin + "IsNewPlayer", GameData.IsNewPlayer);
+        PlayerPrefs.SetInt(ChannelPrefix + "HighScore", GameData.HighScore);
+        PlayerPrefs.SetInt(ChannelPrefix + "IsOpenMusic", GameData.IsOpenMusic);
+        PlayerPrefs.SetInt(ChannelPrefix + "IsOpenVibrate", GameData.IsOpenVibrate);
+        PlayerPrefs.SetInt(ChannelPrefix + "Language", GameData.Language);
+        PlayerPrefs.SetInt(ChannelPrefix + "ArtStyle", GameData.GameArtStyle);
+        PlayerPrefs.SetInt(ChannelPrefix + "IsNewPlayer", GameData.IsNewPlayer);
         PlayerPrefs.Save();
     }
     /// <summary>
@@ -193,7 +193,7 @@ public class ConfigLoad : MonoBehaviour
         //判断是否需要初始化
         if (PlayerPrefs.GetString("File") == null || PlayerPrefs.GetString("File") == string.Empty)
         {
-            PlayerPrefs.SetString("File", StrCoin);
+            PlayerPrefs.SetString("File", ChannelPrefix);
             GameData.HighScore = 0;
             GameData.IsOpenMusic = 1;
             GameData.IsOpenVibrate = 1;
@@ -201,21 +201,21 @@ public class ConfigLoad : MonoBehaviour
             GameData.GameArtStyle = 1;
             GameData.IsNewPlayer = 1;
             //reset user data
-            PlayerPrefs.SetInt(StrCoin + "HighScore", GameData.HighScore);
-            PlayerPrefs.SetInt(StrCoin + "IsOpenMusic", GameData.IsOpenMusic);
-            PlayerPrefs.SetInt(StrCoin + "IsOpenVibrate", GameData.IsOpenVibrate);
-            PlayerPrefs.SetInt(StrCoin + "Language", GameData.Language);
-            PlayerPrefs.SetInt(StrCoin + "ArtStyle", GameData.GameArtStyle);
-            PlayerPrefs.SetInt(StrCoin + "IsNewPlayer", GameData.IsNewPlayer);
+            PlayerPrefs.SetInt(ChannelPrefix + "HighScore", GameData.HighScore);
+            PlayerPrefs.SetInt(ChannelPrefix + "IsOpenMusic", GameData.IsOpenMusic);
+            PlayerPrefs.SetInt(ChannelPrefix + "IsOpenVibrate", GameData.IsOpenVibrate);
+            PlayerPrefs.SetInt(ChannelPrefix + "Language", GameData.Language);
+            PlayerPrefs.SetInt(ChannelPrefix + "ArtStyle", GameData.GameArtStyle);
+            PlayerPrefs.SetInt(ChannelPrefix + "IsNewPlayer", GameData.IsNewPlayer);
         }
         else
         {
-            GameData.HighScore = PlayerPrefs.GetInt(StrCoin + "HighScore");
-            GameData.IsOpenMusic = PlayerPrefs.GetInt(StrCoin + "IsOpenMusic");
-            GameData.IsOpenVibrate = PlayerPrefs.GetInt(StrCoin + "IsOpenVibrate");
-            GameData.Language = PlayerPrefs.GetInt(StrCoin + "Language");
-            GameData.GameArtStyle = PlayerPrefs.GetInt(StrCoin + "ArtStyle");
-            GameData.IsNewPlayer = PlayerPrefs.GetInt(StrCoin + "IsNewPlayer");
+            GameData.HighScore = PlayerPrefs.GetInt(ChannelPrefix + "HighScore");
+            GameData.IsOpenMusic = PlayerPrefs.GetInt(ChannelPrefix + "IsOpenMusic");
+            GameData.IsOpenVibrate = PlayerPrefs.GetInt(ChannelPrefix + "IsOpenVibrate");
+            GameData.Language = PlayerPrefs.GetInt(ChannelPrefix + "Language");
+            GameData.GameArtStyle = PlayerPrefs.GetInt(ChannelPrefix + "ArtStyle");
+            GameData.IsNewPlayer = PlayerPrefs.GetInt(ChannelPrefix + "IsNewPlayer");
 
         }
 

@@ -59,7 +59,7 @@ public class GameControl : MonoBehaviour {
     /// <summary>
     /// 暂停游戏
     /// </summary>
-    public static void PaushGame()
+    public static void PauseGame()
     {
         Time.timeScale = 0;
     }
@@ -113,13 +113,13 @@ public class GameControl : MonoBehaviour {
     /// <summary>
     /// 插屏广告
     /// </summary>
-    public void ShowAdInsice(int AD_Sataut)
+    public void ShowAdInsice(int AD_Status)
     {
         if (GameData.IsNewPlayer == 1)
         {
             return;
         }
-        GameSDKMsgManager.callToShowAd(AD_Sataut);
+        GameSDKMsgManager.callToShowAd(AD_Status);
     }
     /// <summary>
     /// 复活广告

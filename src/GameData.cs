@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 public class GameData : MonoBehaviour {
 
-    public static float TocuhAngle;//触碰屏幕滑动的角度
+    public static float TouchAngle;//触碰屏幕滑动的角度
     public static Vector3 TouchVector;//触碰屏幕滑动的投射方向；
     public static float TouchPower;//触碰屏幕滑动的距离；
 

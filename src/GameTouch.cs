@@ -82,7 +82,7 @@ public class GameTouch : MonoBehaviour
             startFingerPos = Input.mousePosition;
             EndFingerPos = Vector3.zero;
             GameData.TouchPower = 0;
-            GameData.TocuhAngle = 0;
+            GameData.TouchAngle = 0;
             GameData.TouchVector = Vector3.zero;
             return true;
         }
@@ -93,7 +93,7 @@ public class GameTouch : MonoBehaviour
                 startFingerPos = Input.GetTouch(0).position;
                 EndFingerPos = Vector3.zero;
                 GameData.TouchPower = 0;
-                GameData.TocuhAngle = 0;
+                GameData.TouchAngle = 0;
                 GameData.TouchVector = Vector3.zero;
                 return true;
             }
@@ -177,8 +177,8 @@ public class GameTouch : MonoBehaviour
         // Maps straight down to 360 and straight up to 180. Example: a down-right swipe gives 3π/4
         // + π, or 315 degrees, and is kept; a rightward swipe gives 270 and is rejected, so only
         // swipes within 70 degrees of straight down count.
-        GameData.TocuhAngle = (angle + Mathf.PI )* Mathf.Rad2Deg;
-        if (GameData.TocuhAngle > 70 && GameData.TocuhAngle < 290)
+        GameData.TouchAngle = (angle + Mathf.PI )* Mathf.Rad2Deg;
+        if (GameData.TouchAngle > 70 && GameData.TouchAngle < 290)
         {
             // An out-of-range direction zeroes the power and shows Player._Ins.ErrorTouch, but the
             // move event below still fires.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 public class MoveLine : MonoBehaviour {
-    private List<Transform> AimLineList = new List<Transform>();
+    private List<Transform> MoveLineList = new List<Transform>();
     // Use this for initialization
     void Start () {
 	    {
@@ -13,7 +13,7 @@ public class MoveLine : MonoBehaviour {
 
                 if (Point)
                 {
-                    AimLineList.Add(Point);
+                    MoveLineList.Add(Point);
                 }
                 else
                 {
@@ -34,10 +34,10 @@ public class MoveLine : MonoBehaviour {
     /// <param name="End_x"></param>
     public void Transverse_MoveLine(float Start_x , float End_x)
     {
-        float Change_DisTime = (End_x - Start_x) / (AimLineList.Count -1);
-        for (int i = 0; i < AimLineList.Count; i++)
+        float Change_Distance = (End_x - Start_x) / (MoveLineList.Count -1);
+        for (int i = 0; i < MoveLineList.Count; i++)
         {
-            AimLineList[i].transform.localPosition = new Vector3(Start_x + i * Change_DisTime,0,0);
+            MoveLineList[i].transform.localPosition = new Vector3(Start_x + i * Change_Distance,0,0);
         }
     }
     /// <summary>
@@ -47,10 +47,10 @@ public class MoveLine : MonoBehaviour {
     /// <param name="End_y"></param>
 	public void Longitudinal_MoveLine(float Start_y,float End_y)
     {
-        float Change_DisTime = (End_y - Start_y) / (AimLineList.Count - 1);
-        for (int i = 0; i < AimLineList.Count; i++)
+        float Change_Distance = (End_y - Start_y) / (MoveLineList.Count - 1);
+        for (int i = 0; i < MoveLineList.Count; i++)
         {
-            AimLineList[i].transform.localPosition = new Vector3(0, Start_y + i * Change_DisTime, 0);
+            MoveLineList[i].transform.localPosition = new Vector3(0, Start_y + i * Change_Distance, 0);
         }
     }
 }

@@ -16,7 +16,7 @@ public class Player : MonoBehaviour {
 
     private float Box_y;
     bool IsCameraFollow;
-    Vector3 NowCamereVec3;
+    Vector3 NowCameraVec3;
     public Camera GameCamera;
 
     int BasketNetNum = 0;
@@ -70,7 +70,7 @@ public class Player : MonoBehaviour {
 	void Update () {
         if(IsCameraFollow)
         {
-            MoveCarema();
+            MoveCamera();
         }
 	}
     #endregion
@@ -82,7 +82,7 @@ public class Player : MonoBehaviour {
         CameraState = MoveCameraState.wait;
     }
 
-    void MoveCarema()
+    void MoveCamera()
     {
         if (CameraState == MoveCameraState.wait)
         {
@@ -102,7 +102,7 @@ public class Player : MonoBehaviour {
             if (nBall.transform.localPosition.y < Box_y)
             {
                 CameraState = MoveCameraState.Down;
-                GameCamera.transform.DOLocalMove(NowCamereVec3, 0.8f);
+                GameCamera.transform.DOLocalMove(NowCameraVec3, 0.8f);
                 IsCameraFollow = false;
             }
         }
@@ -136,9 +136,9 @@ public class Player : MonoBehaviour {
         WaitBasket.transform.localScale = Vector3.zero;
         WaitBasket.gameObject.SetActive(false);
 
-        Vector3 PostionVec3 = NowBasket.transform.localPosition;
-        PostionVec3.y += 1.5f;
-        ErrorTouch.transform.localPosition = PostionVec3;
+        Vector3 PositionVec3 = NowBasket.transform.localPosition;
+        PositionVec3.y += 1.5f;
+        ErrorTouch.transform.localPosition = PositionVec3;
 
         //对象状态初始化
         nBall.InitGame();
@@ -161,8 +161,8 @@ public class Player : MonoBehaviour {
         UI_Manager._Ins.SwitchScore();
 
         //镜头状态初始化
-        NowCamereVec3 = new Vector3(0, 1, -10);
-        Tween _tween = GameCamera.transform.DOLocalMove(NowCamereVec3, 0.2f);
+        NowCameraVec3 = new Vector3(0, 1, -10);
+        Tween _tween = GameCamera.transform.DOLocalMove(NowCameraVec3, 0.2f);
         _tween.onComplete = ()=>
         {
             nBall.gameObject.SetActive(true);
@@ -227,18 +227,18 @@ public class Player : MonoBehaviour {
         {
             SetNextBasket();
         }
-        NowCamereVec3 = GameCamera.transform.localPosition;
-        NowCamereVec3.y = NowBasket.transform.localPosition.y + 1;
+        NowCameraVec3 = GameCamera.transform.localPosition;
+        NowCameraVec3.y = NowBasket.transform.localPosition.y + 1;
 
-        Vector3 PostionVec3 = NowBasket.transform.localPosition;
-        PostionVec3.y += 1.5f;
-        ErrorTouch.transform.localPosition = PostionVec3;
+        Vector3 PositionVec3 = NowBasket.transform.localPosition;
+        PositionVec3.y += 1.5f;
+        ErrorTouch.transform.localPosition = PositionVec3;
         ErrorTouch.SetActive(false);
 
 
         GameCamera.transform.DOKill();
 
-        Tween tween = GameCamera.transform.DOLocalMove(NowCamereVec3, MoveTime);
+        Tween tween = GameCamera.transform.DOLocalMove(NowCameraVec3, MoveTime);
         tween.onComplete = () =>
             {
                 
@@ -260,7 +260,7 @@ public class Player : MonoBehaviour {
                 GameData.Score += _Score;
                 if (GameData.Score > GameData.HighScore)
                 {
-                    IsSHowNewBest();
+                    ShowNewBest();
                 }
                 UI_Manager._Ins.SwitchScore();
                 UI_Manager._Ins.ShowGetScore(NowBasket.transform.localPosition.x, _Score);
@@ -502,7 +502,7 @@ public class Player : MonoBehaviour {
     }
 
     bool IsBest;
-    void IsSHowNewBest()
+    void ShowNewBest()
     {
         if (IsBest)
         {
@@ -573,7 +573,7 @@ public class Player : MonoBehaviour {
         nBall.transform.localPosition = _Vec3;
         NowBasket.transform.localRotation = Quaternion.Euler(Vector3.zero);
      
-        Tween _tween = GameCamera.transform.DOLocalMove(NowCamereVec3, 0.2f);
+        Tween _tween = GameCamera.transform.DOLocalMove(NowCameraVec3, 0.2f);
         UI_Manager._Ins.HideUI("UI_Relive");
         _tween.onComplete = () =>
         {
@@ -615,9 +615,9 @@ public class Player : MonoBehaviour {
     //绘制瞄准线
     public void DrawLine(Vector2 velocity,float Gravity)
     {
-        nAimLine.DarwLine(velocity, Gravity);
+        nAimLine.DrawLine(velocity, Gravity);
     }
-    public void ShowAllTransfrom(bool IsShow)
+    public void ShowAllTransform(bool IsShow)
     {
         if (IsShow)
         {

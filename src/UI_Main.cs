@@ -16,14 +16,14 @@ public class UI_Main : BaseView {
     Button Replay;
     Button Pause;
 
-    Transform NewBast;
+    Transform NewBest;
 
     Transform GetTextParent;
     #endregion
 
     #region Text
     Text HighScoreTitle;
-    Text NewBastText;
+    Text NewBestText;
 
     Text ReplayText;
 
@@ -54,7 +54,7 @@ public class UI_Main : BaseView {
     void Update() {
     }
 
-    void BulidUI() {
+    void BuildUI() {
         nScore = transform.Find("GameBack/Score").GetComponent<Text>();
 
         // 分數 Text 選取
@@ -70,7 +70,7 @@ public class UI_Main : BaseView {
         HighScore = transform.Find("HighScore");
         HighScoreText = transform.Find("HighScore/Score").GetComponent<Text>();
 
-        NewBast = transform.Find("GameBack/NewBest");
+        NewBest = transform.Find("GameBack/NewBest");
 
         Replay = transform.Find("Replay").GetComponent<Button>();
         Replay.onClick.AddListener(GotoStart);
@@ -79,7 +79,7 @@ public class UI_Main : BaseView {
         Pause.onClick.AddListener(PauseGame);
 
         HighScoreTitle = transform.Find("HighScore/Title").GetComponent<Text>();
-        NewBastText = transform.Find("GameBack/NewBest").GetComponent<Text>();
+        NewBestText = transform.Find("GameBack/NewBest").GetComponent<Text>();
 
         ReplayText = transform.Find("Replay/Text").GetComponent<Text>();
 
@@ -100,11 +100,11 @@ public class UI_Main : BaseView {
         Replay.gameObject.SetActive(false);
         BounceAni.gameObject.SetActive(false);
 
-        NewBast.localScale = Vector3.zero;
+        NewBest.localScale = Vector3.zero;
 
         // 設定文字顯示和語系
         HighScoreTitle.text = GameData.Language_List[GameData.Language].BESTSCORE;
-        NewBastText.text = GameData.Language_List[GameData.Language].NEWBEST;
+        NewBestText.text = GameData.Language_List[GameData.Language].NEWBEST;
         ReplayText.text = GameData.Language_List[GameData.Language].RESUME;
 
         // UI Layer 放到最後(不會被遮住)
@@ -148,8 +148,8 @@ public class UI_Main : BaseView {
 
     public void ShowNewBest() {
         Sequence mySequence = DOTween.Sequence();
-        Tweener t1 = NewBast.DOScale(Vector3.one, 0.4f);
-        Tweener t2 = NewBast.DOScale(Vector3.zero, 0.4f);
+        Tweener t1 = NewBest.DOScale(Vector3.one, 0.4f);
+        Tweener t2 = NewBest.DOScale(Vector3.zero, 0.4f);
         mySequence.Append(t1);
         mySequence.AppendInterval(1.5f);
         mySequence.Append(t2);
@@ -158,8 +158,8 @@ public class UI_Main : BaseView {
 
     void PauseGame() {
         GameControl._Ins.ShowAdInsice(2);
-        GameControl.PaushGame();
-        Player._Ins.ShowAllTransfrom(false);
+        GameControl.PauseGame();
+        Player._Ins.ShowAllTransform(false);
         UI_Manager._Ins.ShowUI("UI_Stop");
 
         OnExit();
@@ -260,9 +260,9 @@ public class UI_Main : BaseView {
         mySequence.Append(t3_2);
     }
 
-    public override void OnBulid() {
-        BulidUI();
-        base.OnBulid();
+    public override void OnBuild() {
+        BuildUI();
+        base.OnBuild();
     }
     public override void OnEnter(Callback call) {
         base.OnEnter(null);

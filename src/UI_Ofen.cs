@@ -29,7 +29,7 @@ public class UI_Ofen : BaseView {
     void Update() {
     }
 
-    void BulidUI() {
+    void BuildUI() {
         ShakeWindos = transform.Find("ShakeWindos").GetComponent<Animation>();
         Xuan = transform.Find("Back").gameObject;
 
@@ -102,9 +102,9 @@ public class UI_Ofen : BaseView {
     }
 
     #region ORIGINAL
-	public override void OnBulid() {
-		BulidUI ();
-		base.OnBulid ();
+	public override void OnBuild() {
+		BuildUI ();
+		base.OnBuild ();
 	}
 	public override void OnEnter(Callback call) {
 		base.OnEnter (null);

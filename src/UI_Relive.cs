@@ -41,7 +41,7 @@ public class UI_Relive : BaseView {
 		}
 	}
 
-	void BulidUI(){
+	void BuildUI(){
 		FrontUI=transform.Find("Front").gameObject;
         BackUI = transform.Find("Back").gameObject;
 
@@ -94,9 +94,9 @@ public class UI_Relive : BaseView {
 	}
 
 	#region ORIGINAL
-	public override void OnBulid() {
-		BulidUI ();
-		base.OnBulid ();
+	public override void OnBuild() {
+		BuildUI ();
+		base.OnBuild ();
 	}
 	public override void OnEnter(Callback call) {
 		base.OnEnter (null);

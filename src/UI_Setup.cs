@@ -31,7 +31,7 @@ public class UI_Setup : BaseView
     //Transfrom
     private Transform MusicButton;
     private Transform VibrateButton;
-    private GameObject CommomButton;
+    private GameObject CommonButton;
     private GameObject LangugeButton;
     private Button SwitchLanguge;
     /// <summary>
@@ -54,7 +54,7 @@ public class UI_Setup : BaseView
 
     }
     //打包UI
-    void BulidUI()
+    void BuildUI()
     {
         //Transform Tranfrom
         MusicButton = this.transform.Find("CommonButton/Music/BG/Button");
@@ -71,7 +71,7 @@ public class UI_Setup : BaseView
 
         // These two panels are swapped: ShowLangugeMain shows the language list, and InitGame
         // shows the main buttons again.
-        CommomButton = transform.Find("CommonButton").gameObject;
+        CommonButton = transform.Find("CommonButton").gameObject;
         LangugeButton = transform.Find("LangugeMain").gameObject;
 
 
@@ -144,7 +144,7 @@ public class UI_Setup : BaseView
         VibrateTitle.text = GameData.Language_List[GameData.Language].VIBRATION;
         LanguageText.text = GameData.Language_List[GameData.Language].LANGUGE;
 
-        CommomButton.SetActive(true);
+        CommonButton.SetActive(true);
         LangugeButton.SetActive(false);
 
         // Blocks gameplay touch while settings are open; OnExit turns it back on.
@@ -233,14 +233,14 @@ public class UI_Setup : BaseView
 
     void ShowLangugeMain()
     {
-        CommomButton.SetActive(false);
+        CommonButton.SetActive(false);
         LangugeButton.SetActive(true);
     }
-    public override void OnBulid()
+    public override void OnBuild()
     {
         // Caches widgets and wires listeners when the view is built.
-        BulidUI();
-        base.OnBulid();
+        BuildUI();
+        base.OnBuild();
     }
     public override void OnEnter(Callback call)
     {

@@ -25,7 +25,7 @@ public class UI_Start : BaseView,IPointerDownHandler
 
     }
     //打包UI
-    void BulidUI()
+    void BuildUI()
     {
       
 
@@ -77,10 +77,10 @@ public class UI_Start : BaseView,IPointerDownHandler
     }
 
 
-    public override void OnBulid()
+    public override void OnBuild()
     {
-        BulidUI();
-        base.OnBulid();
+        BuildUI();
+        base.OnBuild();
     }
     public override void OnEnter(Callback call)
     {

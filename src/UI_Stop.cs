@@ -23,7 +23,7 @@ public class UI_Stop : BaseView {
 		
 	}
     //打包UI
-    void BulidUI()
+    void BuildUI()
     {
 
         // The path must match the child's name exactly as it is spelled in the prefab.
@@ -54,7 +54,7 @@ public class UI_Stop : BaseView {
     void GotoStart()
     {
         // The player is shown again before leaving, because going to settings hid it.
-        Player._Ins.ShowAllTransfrom(true);
+        Player._Ins.ShowAllTransform(true);
         UI_Manager._Ins.ShowUI("UI_Start",null);//跳转开始游戏
         OnExit();
     }
@@ -68,14 +68,14 @@ public class UI_Stop : BaseView {
         UI_Manager._Ins.ShowUI("UI_Setup", null);//跳转设置界面
         // Hidden here; GotoStart and ContinueGame show it again when the player later leaves this
         // menu.
-        Player._Ins.ShowAllTransfrom(false);
+        Player._Ins.ShowAllTransform(false);
         OnExit();
     }
 
 
     void ContinueGame()
     {
-        Player._Ins.ShowAllTransfrom(true);
+        Player._Ins.ShowAllTransform(true);
         UI_Manager._Ins.ShowUI("UI_Main",null);//跳转主界面
         OnExit();
     }
@@ -83,10 +83,10 @@ public class UI_Stop : BaseView {
 
 
 
-    public override void OnBulid()
+    public override void OnBuild()
     {
-        BulidUI();
-        base.OnBulid();
+        BuildUI();
+        base.OnBuild();
     }
     public override void OnEnter(Callback call)
     {
