@@ -28,7 +28,7 @@ public class UI_Setup : BaseView
     //Image
     private Image OpenMusic_BG;
     private Image OpenVibrate_BG;
-    //Transfrom
+    //Transform
     private Transform MusicButton;
     private Transform VibrateButton;
     private GameObject CommonButton;
